@@ -1,0 +1,14 @@
+using UnityEngine;
+
+namespace BarraVida
+{
+    public class Enemy : MonoBehaviour
+    {
+        public float daño;
+
+        private void OnTriggerEnter2D(Collider2D col)
+        {
+            
+        }
+    }
+}
