@@ -56,9 +56,9 @@ public class TimeLife : MonoBehaviour
             // reset to 0 so the coroutine counts the last 3 seconds.
             if (time >= totalTime - timeExtra)
         {
+                time = 0;
             StartChangeScene();
                 isStartTime = false;
-                time = 0;
         }
         }
     }

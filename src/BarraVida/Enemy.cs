@@ -8,7 +8,10 @@ namespace BarraVida
 
         private void OnTriggerEnter2D(Collider2D col)
         {
-            
+            if (col.GetComponent<Life>())
+            {
+                col.GetComponent<Life>().YouDead();
+            }
         }
     }
 }
