@@ -112,8 +112,8 @@ namespace UnityEngine
             get => parent == null ? localPosition : parent.position + new Vector3(localPosition.x * parent.localScale.x, localPosition.y * parent.localScale.y, localPosition.z * parent.localScale.z);
             set
             {
-                Vector3 offset = parent == null ? value : value - parent.position;
-                localPosition = parent == null ? value : new Vector3(offset.x / parent.localScale.x, offset.y / parent.localScale.y, offset.z / parent.localScale.z);
+                Vector3 offset = parent == null ? value : value - parent.position, scale = parent == null ? new Vector3(1, 1, 1) : parent.localScale;
+                localPosition = new Vector3(offset.x / scale.x, offset.y / scale.y, offset.z / scale.z);
             }
         }
 

@@ -60,8 +60,7 @@ namespace UnityEngine
                 {
                     if (length == 0 && inside)
                     {
-                        hit.transform = c.transform;
-                        return hit;
+                        return new RaycastHit2D { transform = c.transform };
                     }
                     continue;
                 }
@@ -69,14 +68,16 @@ namespace UnityEngine
                 float[] from = { origin.x, origin.y }, step = { direction.x / length, direction.y / length }, low = { centre.x - half.x, centre.y - half.y }, high = { centre.x + half.x, centre.y + half.y };
                 for (int axis = 0; axis < 2; axis++)
                 {
-                    if (step[axis] == 0)
+                    if (step[axis] != 0)
                     {
-                        exit = from[axis] < low[axis] || from[axis] > high[axis] ? -1 : exit;
-                        continue;
+                        float t1 = (low[axis] - from[axis]) / step[axis], t2 = (high[axis] - from[axis]) / step[axis];
+                        enter = Math.Max(enter, Math.Min(t1, t2));
+                        exit = Math.Min(exit, Math.Max(t1, t2));
                     }
-                    float t1 = (low[axis] - from[axis]) / step[axis], t2 = (high[axis] - from[axis]) / step[axis];
-                    enter = Math.Max(enter, Math.Min(t1, t2));
-                    exit = Math.Min(exit, Math.Max(t1, t2));
+                    else if (from[axis] < low[axis] || from[axis] > high[axis])
+                    {
+                        exit = -1;
+                    }
                 }
                 if (enter <= exit)
                 {
