@@ -102,7 +102,8 @@ namespace UnityEngine
             }
         }
 
-        static List<Component> Live() => objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).ToList();
+        // The components of the active objects, in creation order.
+        internal static List<Component> Live() => objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).ToList();
 
         static bool Alive(Component component) => objects.Contains(component.gameObject) && component.gameObject.components.Contains(component);
 

@@ -24,7 +24,7 @@ namespace UnityEngine
 
         public static T FindObjectOfType<T>() where T : Object
         {
-            return Host.objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null);
+            return Host.Live().OfType<T>().FirstOrDefault();
         }
     }
 

@@ -35,7 +35,7 @@ namespace UnityEngine
         public static Vector2 gravity = new Vector2(0, -9.81f);
         static HashSet<(BoxCollider2D, BoxCollider2D)> touching = new HashSet<(BoxCollider2D, BoxCollider2D)>();
 
-        static List<BoxCollider2D> Colliders() => Host.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<BoxCollider2D>()).Where(c => c.enabled).ToList();
+        static List<BoxCollider2D> Colliders() => Host.Live().OfType<BoxCollider2D>().Where(c => c.enabled).ToList();
 
         public static Collider2D OverlapCircle(Vector2 point, float radius, int layerMask)
         {
@@ -101,7 +101,7 @@ namespace UnityEngine
         internal static void Step()
         {
             List<BoxCollider2D> colliders = Colliders();
-            List<Rigidbody2D> bodies = Host.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Rigidbody2D>()).ToList();
+            List<Rigidbody2D> bodies = Host.Live().OfType<Rigidbody2D>().ToList();
             foreach (Rigidbody2D body in bodies.Where(b => b.bodyType != RigidbodyType2D.Static))
             {
                 if (body.bodyType == RigidbodyType2D.Dynamic)
