@@ -61,6 +61,12 @@ public class PermTimeChange : MonoBehaviour
         TimeCH.Irpresente += TimeCH_Irpresente;
     }
 
+    private void OnDestroy()
+    {
+        TimeCH.Irpasado -= TimeCH_Irpasado;
+        TimeCH.Irpresente -= TimeCH_Irpresente;
+    }
+
     private void TimeCH_Irpresente()
     {
         if (objctrl.estoyAgarrado)

@@ -18,6 +18,11 @@ public class Platformobjs : MonoBehaviour
        
 
     }
+    private void OnDestroy()
+    {
+        TimeCH.Irpasado -= TimeCH_Irpasado;
+        TimeCH.Irpresente -= TimeCH_Irpresente;
+    }
     private void Start()
     {
         Change();

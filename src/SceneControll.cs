@@ -1,6 +1,6 @@
 /*
  * Handles menus and scene loading. P toggles a pause menu that freezes time and disables
- * PlayerControll and TimeCH. Holding Return loads the scene named in nameScene. GameOver and
+ * PlayerControll and TimeCH. Return loads the scene named in nameScene. GameOver and
  * Reiniciar show and hide the game-over image.
  */
 using UnityEngine;
@@ -38,9 +38,8 @@ public class SceneControll : MonoBehaviour
 
         }
 
-        // GetKey is true on every frame the key is held, so LoadScene is requested again each
-        // frame while Return stays down.
-        if(Input.GetKey(KeyCode.Return))
+        // GetKeyDown is true only on the frame the key goes down, so holding Return loads once.
+        if(Input.GetKeyDown(KeyCode.Return))
         {
             StartScene(nameScene);
         }
@@ -66,8 +65,8 @@ public class SceneControll : MonoBehaviour
 
     public void Pausa()
     {
-        // While isGameOver is true, both pausing and unpausing are ignored.
-        if(isGameOver == false)
+        // While isGameOver is true, or with no menu assigned, both pausing and unpausing are ignored.
+        if(isGameOver == false && menu != null)
         {
             if (menu.gameObject.activeSelf)
             {

@@ -21,6 +21,12 @@ public class TileTimeCH : MonoBehaviour
         TimeCH.Irpresente += TimeCH_Irpresente;
     }
 
+    private void OnDestroy()
+    {
+        TimeCH.Irpasado -= TimeCH_Irpasado;
+        TimeCH.Irpresente -= TimeCH_Irpresente;
+    }
+
     private void TimeCH_Irpresente()
     {
         for (int i = 0; i < Pasadorl.Count; i++)

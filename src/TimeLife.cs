@@ -101,9 +101,9 @@ public class TimeLife : MonoBehaviour
             if (time >= timeExtra)
             {
 
-                // Setting isStartTime back to true makes the timer start counting again after
-                // YouDead runs.
-                isStartTime = true;
+                // The timer stops at 0, so it runs again only when Return starts the next attempt.
+                isStartTime = false;
+                time = 0;
                 curtain.color = InColor;
                 break;
             }

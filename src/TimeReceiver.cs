@@ -10,6 +10,12 @@ public class TimeReceiver : MonoBehaviour
         sprite = gameObject.GetComponent<SpriteRenderer>();
     }
 
+    private void OnDestroy()
+    {
+        TimeCH.Irpasado -= Time_Irpasado;
+        TimeCH.Irpresente -= Time_Irpresente;
+    }
+
     private void Time_Irpresente()
     {
         sprite.color = new Color(1, 0, 0);

@@ -1,5 +1,6 @@
 // Each job of the game played through the example's scenes with typed lines, as a player would, then the rules
 // and branches that the jobs rest on.
+using System.Reflection;
 using BarraVida;
 using UnityEngine;
 using UnityEngine.Tilemaps;
@@ -171,6 +172,12 @@ public class GameTests
     public void The_world_follows_the_era()
     {
         Load("Level");
+        Play("Return");
+        foreach (string era in new[] { "Irpasado", "Irpresente" })
+        {
+            Delegate handlers = (Delegate)typeof(TimeCH).GetField(era, BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            Assert.All(handlers.GetInvocationList(), h => Assert.Contains(((Component)h.Target).gameObject, Host.objects));
+        }
         GameObject present = Named("PlataformaPresente"), past = Named("PlataformaPasado"), box = Named("Caja"), crystal = Named("Cristal");
         Play("E", "30");
         Assert.False(present.GetComponent<SpriteRenderer>().enabled || present.GetComponent<BoxCollider2D>().enabled);
@@ -273,6 +280,11 @@ public class GameTests
         Play("R");
         Assert.True(Find<Movement>().enabled && Find<PlayerControll>().enabled && Find<TimeCH>().enabled);
         Assert.Equal(0, Named("Jugador").transform.position.x);
+        Play("150", "Return", "90");
+        Assert.True(Find<Movement>().enabled);
+        Assert.Equal(0, Named("Cortina").GetComponent<Image>().color.a);
+        Play("20");
+        Assert.True(Named("Cortina").GetComponent<Image>().color.a > 0);
     }
 
     [Fact]
@@ -298,6 +310,9 @@ public class GameTests
         Load("Intro");
         Play("Return");
         Assert.Equal("Level", Host.sceneName);
+        GameObject player = Named("Jugador");
+        Play("2 Return");
+        Assert.Same(player, Named("Jugador"));
         Play("", "P", "click Salir");
         Assert.True(Host.quit);
     }

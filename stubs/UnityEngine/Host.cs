@@ -38,8 +38,13 @@ namespace UnityEngine
             return component;
         }
 
+        // The old scene's objects are destroyed first: each component gets OnDestroy.
         public static void Load(int index)
         {
+            foreach (Component component in objects.SelectMany(g => g.components).ToList())
+            {
+                Send(component, "OnDestroy");
+            }
             objects.Clear();
             routines.Clear();
             started.Clear();
@@ -123,11 +128,11 @@ namespace UnityEngine
             }
         }
 
-        // Awake goes to any component; other messages only to enabled behaviours on active objects.
+        // Awake and OnDestroy go to any component; other messages only to enabled behaviours on active objects.
         internal static void Send(Component component, string message, params object[] arguments)
         {
             MethodInfo method = component.GetType().GetMethod(message, Members);
-            if (method == null || !Alive(component) || message != "Awake" && (!component.gameObject.activeInHierarchy || component is Behaviour { enabled: false }))
+            if (method == null || !Alive(component) || message != "Awake" && message != "OnDestroy" && (!component.gameObject.activeInHierarchy || component is Behaviour { enabled: false }))
             {
                 return;
             }
