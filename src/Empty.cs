@@ -13,7 +13,7 @@ public class Empty : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        Ray posmouse = ((Camera)Camera.main).ScreenPointToRay(Input.mousePosition); //ray creado en raton;
+        Ray posmouse = Camera.main.ScreenPointToRay(Input.mousePosition); //ray creado en raton;
         transform.position = posmouse.origin;
 
         if (Input.GetMouseButtonDown(0))

@@ -48,7 +48,6 @@ public class SceneControll : MonoBehaviour
     public void StartScene(string name)
     {
         SceneManager.LoadScene(name);
-        ;
 
         
     }
