@@ -28,9 +28,9 @@ public class ObjetoControll : MonoBehaviour
             HagameHijo(null);
 
             estoyAgarrado = false;
-            PermTimeChange hasta1 = GetComponent<PermTimeChange>();
-            hasta1.Gc = 0;
-            Debug.Log(hasta1.Gc);
+            PermTimeChange timeChange = GetComponent<PermTimeChange>();
+            timeChange.Gc = 0;
+            Debug.Log(timeChange.Gc);
             FindObjectOfType<PlayerControll>().agarrando = false;
             gameObject.AddComponent<Rigidbody2D>();
             Debug.Log("sali");
@@ -72,20 +72,20 @@ public class ObjetoControll : MonoBehaviour
         
     }
 
-    public void HagameHijo(Transform _gameObject)
+    public void HagameHijo(Transform _padre)
     {
         Debug.Log("Se hizo este metodo");
 
         // Passing true for worldPositionStays keeps the object at the same world position when its
         // parent changes.
-        gameObject.transform.SetParent(_gameObject, true);
+        gameObject.transform.SetParent(_padre, true);
 
 
 
-        if (_gameObject != null && _gameObject.GetComponent<PlayerControll>())
+        if (_padre != null && _padre.GetComponent<PlayerControll>())
         {
-            padre = _gameObject;
-        }else if(_gameObject == null)
+            padre = _padre;
+        }else if(_padre == null)
         {
             padre = null;
             estoyAgarrado = false;
